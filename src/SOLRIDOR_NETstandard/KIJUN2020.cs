@@ -50,7 +50,7 @@ namespace SOLRIDOR_NETstandard
             return HSvalues == null ? "" : HSvalues[0];
         }
 
-        private static bool 全行(string key)
+        internal static bool 全行(string key)
         {
             return true;
         }
@@ -112,7 +112,7 @@ namespace SOLRIDOR_NETstandard
         /// <summary>
         /// 性別と年齢の値
         /// </summary>
-        private static double 性別年齢(textbag bag, string name, string sex, int age, bool minTRUEmaxFALSE, double err, Func<string, bool> 行条件)
+        internal static double 性別年齢(textbag bag, string name, string sex, int age, bool minTRUEmaxFALSE, double err, Func<string, bool> 行条件)
         {
             if (sex != "男性" && sex != "女性")
                 return err;
@@ -123,7 +123,7 @@ namespace SOLRIDOR_NETstandard
         /// <summary>
         /// 妊娠・授乳の値
         /// </summary>
-        private static double 付加(textbag bag, string name, string addition, bool minTRUEmaxFALSE, double err, Func<string, bool> 行条件)
+        internal static double 付加(textbag bag, string name, string addition, bool minTRUEmaxFALSE, double err, Func<string, bool> 行条件)
         {
             if (ク付加.Contains(addition) == false)
                 return err;
@@ -141,7 +141,7 @@ namespace SOLRIDOR_NETstandard
         /// <summary>
         /// 表の栄養素(行の順, 条件に合う行だけ)
         /// </summary>
-        private static eiyo[] 栄養素(textbag bag, Func<string, bool> 行条件)
+        internal static eiyo[] 栄養素(textbag bag, Func<string, bool> 行条件)
         {
             return bag.keys().Where(行条件).Select(HSkey => new eiyo(値(bag, HSkey, "名前"), 値(bag, HSkey, "単位"))).Distinct().ToArray();
         }
@@ -229,7 +229,7 @@ namespace SOLRIDOR_NETstandard
         /// </summary>
         public static class KCAL
         {
-            private const string ク身体活動レベル = "身体活動レベル";
+            internal const string ク身体活動レベル = "身体活動レベル";
 
             internal static readonly string[] ク行 =
             {
@@ -333,7 +333,7 @@ namespace SOLRIDOR_NETstandard
                 return 表("ω", "Ψ", ",基準,基準量", ク行);
             }
 
-            private static Func<string, bool> 相対(textbag bag, bool isRelative)
+            internal static Func<string, bool> 相対(textbag bag, bool isRelative)
             {
                 return HSkey => (値(bag, HSkey, "基準").Length != 0) == isRelative;
             }
@@ -417,7 +417,7 @@ namespace SOLRIDOR_NETstandard
                 return 表("α", "β", ",月経", ク行);
             }
 
-            private static Func<string, bool> 月経(textbag bag, bool isFeLess)
+            internal static Func<string, bool> 月経(textbag bag, bool isFeLess)
             {
                 return HSkey => 値(bag, HSkey, "月経").Length == 0 || 値(bag, HSkey, "月経") == (isFeLess ? "月経なし" : "月経あり");
             }
