@@ -41,7 +41,7 @@ namespace IXRETRA
                     {
                         //default値を作る
                         string default_string = ",属性,加算属性（配列変換）" + "\r\n" +
-                                    "1,だん性,"
+                                    "1,男性,"
                                     + "\r\n" +
                                     "2,女性,|妊娠初期|妊娠中期|妊娠後期|授乳";
 
@@ -410,7 +410,25 @@ namespace IXRETRA
                 WPF_KIJUN.THREE_EIYO.SPECIFIED_TANI_ENERGY.MASTER_PUBLIC(central);
                 WPF_KIJUN.EIYO.MASTER_PUBLIC(central);
 
-                return null;
+                //kcal × %エネルギー ÷ 100 ÷ 1gあたりkcal = 1日あたりグラム
+                List<SOLRIDOR_NETstandard.eiyo> HSthree = WPF_KIJUN.EIYO.three_eiyolist(central);
+                Dictionary<SOLRIDOR_NETstandard.eiyo, double> HSpercent = WPF_KIJUN.THREE_EIYO.PERCENT_ENERGY.percent_energy(central, HSthree, HSzokusei, HSage, minTRUEmaxFALSE, null);
+                Dictionary<SOLRIDOR_NETstandard.eiyo, double> HStani = WPF_KIJUN.THREE_EIYO.SPECIFIED_TANI_ENERGY.specified_tani_energy(central);
+                if (HSpercent == null)
+                {
+                    return null;
+                }
+
+                Dictionary<SOLRIDOR_NETstandard.eiyo, double> HSret = new Dictionary<SOLRIDOR_NETstandard.eiyo, double>();
+                foreach (SOLRIDOR_NETstandard.eiyo HSeiyo in HSthree)
+                {
+                    if (HSpercent.ContainsKey(HSeiyo) && HStani.ContainsKey(HSeiyo))
+                    {
+                        HSret.Add(HSeiyo, kcal * HSpercent[HSeiyo] / 100 / HStani[HSeiyo]);
+                    }
+                }
+
+                return HSret;
 
             }
 
@@ -470,7 +488,8 @@ namespace IXRETRA
                 {
 
                     MASTER(central);
-                    return double.NaN;
+                    //体重増加量(kg/年) × 体たんぱく質(%) ÷ 100 × 1000 ÷ 365 = g/日
+                    return weight_oneyearplus * body_protein_percent / 100 * 1000 / 365;
 
 
                 }
@@ -480,7 +499,8 @@ namespace IXRETRA
                     double protein_keep, double protein_keep_efficencyPercent, double HSweight, double err)
                 {
                     MASTER(central);
-                    return err;
+                    //維持必要量 × 体重 ÷ 利用効率 + たんぱく質蓄積量 ÷ 蓄積効率 = g/日
+                    return protein_keep * HSweight / (protein_keep_efficencyPercent / 100) + protein_accumulation / (protein_accumulation_efficiencyPercent / 100);
 
                 }
 
