@@ -67,7 +67,6 @@ namespace IXRETRA.Tests
 
             SOLRIDOR_NETstandard.GENERIC.STRING.language_translation(false, "二つめの語");
             File.WriteAllText(HSfirst, HSfirstText + "\r\n前回だけの語");
-            System.Threading.Thread.Sleep(1100);
             WPF_GENERIC.STRING.クlanguage_translation_CouldNotTranslate_TOtext(HSfolder);
 
             var HSbackup = Directory.GetDirectories(HSout, "Backup_*").SelectMany(Directory.GetFiles).Single();
