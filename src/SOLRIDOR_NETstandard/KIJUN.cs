@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 
 namespace SOLRIDOR_NETstandard
@@ -13,12 +12,6 @@ namespace SOLRIDOR_NETstandard
         private static string 表(IEnumerable<string> rows)
         {
             return KIJUN2020.表("=", "-", "", rows);
-        }
-
-        private static double 数(string text, double err)
-        {
-            double HSret;
-            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out HSret) ? HSret : err;
         }
 
         /// <summary>
@@ -234,7 +227,7 @@ namespace SOLRIDOR_NETstandard
                 public static Dictionary<eiyo, double> specified_tani_energy(textbag bag)
                 {
                     return bag.keys().ToDictionary(HSkey => new eiyo(KIJUN2020.値(bag, HSkey, "栄養素名"), KIJUN2020.値(bag, HSkey, "単位")),
-                        HSkey => 数(KIJUN2020.値(bag, HSkey, "１単位あたりkcal"), double.NaN));
+                        HSkey => KIJUN2020.数(KIJUN2020.値(bag, HSkey, "１単位あたりkcal"), double.NaN));
                 }
             }
         }
@@ -397,7 +390,7 @@ namespace SOLRIDOR_NETstandard
                     if (zokuseiTOaddition == null || zokusei == null || zokuseiTOaddition.ContainsKey(zokusei) == false || zokuseiTOaddition[zokusei].Contains(addition) == false)
                         return err;
                     var HSkey = bag.keys().FirstOrDefault(HSrow => KIJUN2020.値(bag, HSrow, "加算属性") == addition);
-                    return HSkey == null ? err : 数(KIJUN2020.値(bag, HSkey, "デフォルト値"), err);
+                    return HSkey == null ? err : KIJUN2020.数(KIJUN2020.値(bag, HSkey, "デフォルト値"), err);
                 }
             }
         }

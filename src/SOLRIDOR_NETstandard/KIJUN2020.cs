@@ -103,10 +103,16 @@ namespace SOLRIDOR_NETstandard
             else
                 HSret = 端(HSfigs, "耐容上限量", true) ?? 端(HSfigs, "目標量", false);
 
-            double HSnumber;
-            if (HSret == null || double.TryParse(HSret, NumberStyles.Float, CultureInfo.InvariantCulture, out HSnumber) == false)
-                return err;
-            return HSnumber;
+            return HSret == null ? err : 数(HSret, err);
+        }
+
+        /// <summary>
+        /// 文字列を数にする(数でなければerr)
+        /// </summary>
+        internal static double 数(string text, double err)
+        {
+            double HSret;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out HSret) ? HSret : err;
         }
 
         /// <summary>
@@ -366,7 +372,7 @@ namespace SOLRIDOR_NETstandard
                 double HSamount;
                 if (HSbase.TryGetValue(HSbaseeiyo, out HSamount) == false)
                     return err;
-                return HSvalue * HSamount / double.Parse(値(bag, HSkey, "基準量"), CultureInfo.InvariantCulture);
+                return HSvalue * HSamount / 数(値(bag, HSkey, "基準量"), double.NaN);
             }
 
             public static double eiyoANDadditionTOminmax_additionORchange(textbag bag, eiyo eiyokind, string HSaddition, bool minTRUEmaxFALSE, bool additionTRUEchangeFALSE, double err)
