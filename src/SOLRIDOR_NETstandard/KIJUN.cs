@@ -15,6 +15,14 @@ namespace SOLRIDOR_NETstandard
         }
 
         /// <summary>
+        /// 属性が加算属性を持つか
+        /// </summary>
+        private static bool 加算属性を持つ(Dictionary<string, List<string>> zokuseiTOaddition, string zokusei, string addition)
+        {
+            return zokuseiTOaddition != null && zokusei != null && zokuseiTOaddition.ContainsKey(zokusei) && zokuseiTOaddition[zokusei].Contains(addition);
+        }
+
+        /// <summary>
         /// 属性(ISO 5218)と加算属性(妊娠・授乳)
         /// </summary>
         public static class ZOKUSEI
@@ -160,16 +168,7 @@ namespace SOLRIDOR_NETstandard
                 /// </summary>
                 public static Dictionary<eiyo, double> gramme_energy(textbag bag, string zokusei, int age, bool minTRUEmaxFALSE, Dictionary<eiyo, double> err)
                 {
-                    var HSret = new Dictionary<eiyo, double>();
-                    foreach (var HSeiyo in KIJUN2020.栄養素(bag, KIJUN2020.全行))
-                    {
-                        var HSvalue = KIJUN2020.性別年齢(bag, HSeiyo.name, zokusei, age, minTRUEmaxFALSE, double.NaN, KIJUN2020.全行);
-                        if (double.IsNaN(HSvalue) == false)
-                        {
-                            HSret.Add(HSeiyo, HSvalue);
-                        }
-                    }
-                    return HSret.Count == 0 ? err : HSret;
+                    return KIJUN2020.栄養素ごと(bag, zokusei, age, minTRUEmaxFALSE, err);
                 }
             }
 
@@ -180,8 +179,8 @@ namespace SOLRIDOR_NETstandard
             {
                 public static readonly string DEFALUT = 表(new[]
                 {
-                    "たんぱく質蓄積量,g/日,女性,," + String.Join(",", new string[12]) + ",0,1.94,8.16,9.828,付加",
-                    "蓄積効率,%,女性,," + String.Join(",", new string[12]) + ",43,43,43,70,付加",
+                    "たんぱく質蓄積量,g/日,女性,," + KIJUN2020.全年齢("") + ",0,1.94,8.16,9.828,付加",
+                    "蓄積効率,%,女性,," + KIJUN2020.全年齢("") + ",43,43,43,70,付加",
                 });
 
                 /// <summary>
@@ -277,7 +276,7 @@ namespace SOLRIDOR_NETstandard
             /// </summary>
             public static double absolutelyAddition_item(textbag bag, eiyo HSeiyo, Dictionary<string, List<string>> sexTOaddition, string sex, string addition, bool minTRUEmaxFALSE, double err)
             {
-                if (sexTOaddition == null || sex == null || sexTOaddition.ContainsKey(sex) == false || sexTOaddition[sex].Contains(addition) == false)
+                if (加算属性を持つ(sexTOaddition, sex, addition) == false)
                     return err;
                 return KIJUN2020.付加(bag, HSeiyo.name, addition, minTRUEmaxFALSE, err, KIJUN2020.VITAMIN.相対(bag, false));
             }
@@ -299,7 +298,7 @@ namespace SOLRIDOR_NETstandard
             public static double Estimation_energy(string zokusei, int age, string addition, Dictionary<string, List<string>> zokuseiTOaddition, double bms, double Accumulation_level, double Accumulation_energy, double Addition_energy)
             {
                 var HSret = bms * Accumulation_level + Accumulation_energy;
-                if (zokuseiTOaddition != null && zokusei != null && zokuseiTOaddition.ContainsKey(zokusei) && zokuseiTOaddition[zokusei].Contains(addition))
+                if (加算属性を持つ(zokuseiTOaddition, zokusei, addition))
                 {
                     HSret = HSret + Addition_energy;
                 }
@@ -387,7 +386,7 @@ namespace SOLRIDOR_NETstandard
                 /// </summary>
                 public static double ADDITION_energy(textbag bag, Dictionary<string, List<string>> zokuseiTOaddition, string zokusei, string addition, double err)
                 {
-                    if (zokuseiTOaddition == null || zokusei == null || zokuseiTOaddition.ContainsKey(zokusei) == false || zokuseiTOaddition[zokusei].Contains(addition) == false)
+                    if (加算属性を持つ(zokuseiTOaddition, zokusei, addition) == false)
                         return err;
                     var HSkey = bag.keys().FirstOrDefault(HSrow => KIJUN2020.値(bag, HSrow, "加算属性") == addition);
                     return HSkey == null ? err : KIJUN2020.数(KIJUN2020.値(bag, HSkey, "デフォルト値"), err);

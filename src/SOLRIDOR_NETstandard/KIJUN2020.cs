@@ -36,7 +36,7 @@ namespace SOLRIDOR_NETstandard
         /// <summary>
         /// すべての年齢区分に同じ値
         /// </summary>
-        private static string 全年齢(string value)
+        internal static string 全年齢(string value)
         {
             return String.Join(",", Enumerable.Repeat(value, ク年齢.Length));
         }
@@ -124,6 +124,23 @@ namespace SOLRIDOR_NETstandard
                 return err;
             var HSage = ク年齢.LastOrDefault(HStitle => int.Parse(HStitle) <= age);
             return 最小最大(指標(bag, name, sex, HSage, 行条件), minTRUEmaxFALSE, err);
+        }
+
+        /// <summary>
+        /// 表の栄養素ごとの性別と年齢の値(値の無い栄養素は除く/ひとつも無ければerr)
+        /// </summary>
+        internal static Dictionary<eiyo, double> 栄養素ごと(textbag bag, string sex, int age, bool minTRUEmaxFALSE, Dictionary<eiyo, double> err)
+        {
+            var HSret = new Dictionary<eiyo, double>();
+            foreach (var HSeiyo in 栄養素(bag, 全行))
+            {
+                var HSvalue = 性別年齢(bag, HSeiyo.name, sex, age, minTRUEmaxFALSE, double.NaN, 全行);
+                if (double.IsNaN(HSvalue) == false)
+                {
+                    HSret.Add(HSeiyo, HSvalue);
+                }
+            }
+            return HSret.Count == 0 ? err : HSret;
         }
 
         /// <summary>
@@ -511,16 +528,7 @@ namespace SOLRIDOR_NETstandard
             /// </summary>
             public static Dictionary<eiyo, double> kcalTOpercent(textbag bag, string sex, int age, bool minTRUEmaxFALSE, Dictionary<eiyo, double> err)
             {
-                var HSret = new Dictionary<eiyo, double>();
-                foreach (var HSeiyo in 栄養素(bag, 全行))
-                {
-                    var HSvalue = 性別年齢(bag, HSeiyo.name, sex, age, minTRUEmaxFALSE, double.NaN, 全行);
-                    if (double.IsNaN(HSvalue) == false)
-                    {
-                        HSret.Add(HSeiyo, HSvalue);
-                    }
-                }
-                return HSret.Count == 0 ? err : HSret;
+                return 栄養素ごと(bag, sex, age, minTRUEmaxFALSE, err);
             }
 
             /// <summary>
