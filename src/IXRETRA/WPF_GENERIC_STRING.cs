@@ -740,7 +740,7 @@ namespace IXRETRA
 
                 public static string CreateKey(string ContainerName, bool ispublic)
                 {
-                    var fsa = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters() { KeyContainerName = ContainerName });
+                    var fsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048, new System.Security.Cryptography.CspParameters() { KeyContainerName = ContainerName });
 
                     if (ispublic == true)
                     {

@@ -36,6 +36,9 @@ namespace IXRETRA.Tests
             var HSother = CIPHER.RSA.CreateKey("IXRETRA.Tests.RSA2", false);
             CIPHER.RSA.DeleteKeys("IXRETRA.Tests.RSA");
             CIPHER.RSA.DeleteKeys("IXRETRA.Tests.RSA2");
+            var HSrsa = new System.Security.Cryptography.RSACryptoServiceProvider();
+            HSrsa.FromXmlString(HSpri);
+            Assert.Equal(2048, HSrsa.KeySize);
 
             var HSenc = CIPHER.RSA.Encrypt(HSpub, "秘密の文章", "err");
             Assert.NotEqual("err", HSenc);
