@@ -94,7 +94,7 @@ namespace SOLRIDOR_NETstandard
         /// </summary>
         private static double 最小最大(Dictionary<string, string[]> HSfigs, bool minTRUEmaxFALSE, double err)
         {
-            var HSall = HSfigs.Values.SelectMany(HSvalues => HSvalues).Where(HSvalue => HSvalue.Length != 0).ToList();
+            var HSall = HSfigs.Values.SelectMany(HSvalues => HSvalues).ToList();
             string HSret;
             if (HSall.Count == 1)
                 HSret = HSall[0];

@@ -105,6 +105,7 @@ namespace IXRETRA.Tests
             Assert.Equal(5, HSlist.Length);
             Assert.Equal(1000, WPF_KIJUN2020.MINERALS_LARGE.sexANDageANDeiyokindTOminmax(central, "男性", 12, 栄養素(HSlist, "カルシウム"), true, -1));
             Assert.Equal(6.5, WPF_KIJUN2020.MINERALS_LARGE.sexANDageANDeiyokindTOminmax(central, "女性", 30, 栄養素(HSlist, "ナトリウム"), false, -1));
+            Assert.Equal(-1, WPF_KIJUN2020.MINERALS_LARGE.sexANDageANDeiyokindTOminmax(central, "女性", 30, 栄養素(HSlist, "ナトリウム"), true, -1));
             Assert.Equal(-1, WPF_KIJUN2020.MINERALS_LARGE.sexANDageANDeiyokindTOminmax(central, "男性", 30, 栄養素(HSlist, "カリウム"), false, -1));
             Assert.Equal(40, WPF_KIJUN2020.MINERALS_LARGE.eiyoANDadditionTOminmax(central, 栄養素(HSlist, "マグネシウム"), "妊娠初期", true, -1));
         }
