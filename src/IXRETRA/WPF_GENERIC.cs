@@ -376,6 +376,10 @@ namespace IXRETRA
                 //初期化
                 HSpanel.Children.Clear();
 
+                //呼び出し元の辞書は変えず, 写しをずらす
+                var HSvalues = HSdic;
+                HSdic = new Dictionary<string, double>(HSdic);
+
                 //値の構築(キーの取得)
                 var keys = HSdic.Keys.ToList();
                 double maxvalue = Double.MinValue;
@@ -427,7 +431,7 @@ namespace IXRETRA
                         var xx1_1 = new TextBlock();
                         xx1_1.HorizontalAlignment = HorizontalAlignment.Right;
                         //金額を表示
-                        xx1_1.Text = HSdic[keys[i]].ToString();
+                        xx1_1.Text = HSvalues[keys[i]].ToString();
                         HSpanel.Children.Add(xx1_1);
 
                     }
