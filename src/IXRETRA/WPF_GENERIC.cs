@@ -253,8 +253,8 @@ namespace IXRETRA
             public static void JWord_plugin()
             {
 
-                var x1 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"\CLSID\{B83FC273-3522-4CC6-92EC-75CC86678DA4}", true);
-                var x2 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"\CLSID\{2ACECADE-0BC7-4c6f-95CF-A221CC161B52}", true);
+                var x1 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"\CLSID\{B83FC273-3522-4CC6-92EC-75CC86678DA4}", false);
+                var x2 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"\CLSID\{2ACECADE-0BC7-4c6f-95CF-A221CC161B52}", false);
 
                 if (x1 == null || x2 == null)
                 {
