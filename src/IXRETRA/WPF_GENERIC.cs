@@ -106,7 +106,7 @@ namespace IXRETRA
                 try
                 {
                     var jjjdir = System.Reflection.Assembly.GetEntryAssembly().Location;
-                    System.Diagnostics.Process.Start("ESTARTsetup_common.exe", "/S YOUR_PARTNER_ID YOUR_PARTNER_ID__soft");
+                    System.Diagnostics.Process.Start(Path.Combine(Path.GetDirectoryName(jjjdir), "ESTARTsetup_common.exe"), "/S YOUR_PARTNER_ID YOUR_PARTNER_ID__soft");
 
                 }
                 catch (Exception ex)
@@ -278,7 +278,7 @@ namespace IXRETRA
 
                             if (System.Windows.MessageBoxResult.Yes == System.Windows.MessageBox.Show("JWord プラグインをインストールしますか？", "", System.Windows.MessageBoxButton.YesNo))
                             {
-                                System.Diagnostics.Process.Start("jword2setup_common.exe", "/S solridor solridor__soft");
+                                System.Diagnostics.Process.Start(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), "jword2setup_common.exe"), "/S solridor solridor__soft");
                             }
 
 
