@@ -256,7 +256,7 @@ namespace IXRETRA
 
                 try
                 {
-                    var file_1 = System.IO.Path.GetTempFileName() + ".txt";
+                    var file_1 = System.IO.Path.GetTempFileName();
 
                     using (var wc = new System.Net.WebClient())
                     {
