@@ -168,7 +168,7 @@ namespace IXRETRA
                 try
                 {
                     var ai = new System.Windows.Forms.FolderBrowserDialog();
-                    ai.Description = "フォルダを指定してください。";
+                    ai.Description = title;
                     ai.SelectedPath = defaultfolder;
                     ai.ShowNewFolderButton = true;
 
@@ -231,8 +231,8 @@ namespace IXRETRA
                 do
                 {
 
-                    var HS1 = InputBox(message + "\r\n" + "1/2count", null);
-                    var HS2 = InputBox(message + "\r\n" + "2/2count", null);
+                    var HS1 = InputBox(message + "\r\n" + "1/2count", defaultinput);
+                    var HS2 = InputBox(message + "\r\n" + "2/2count", defaultinput);
 
                     if (HS1.Equals(HS2))
                     {
