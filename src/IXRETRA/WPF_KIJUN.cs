@@ -922,20 +922,20 @@ namespace IXRETRA
                     string backup_file = @"KCAL_ZOKUSEItoWEIGHTdefault_From2020.csv";
                     string third_path = backup_path + @"\".Substring(0, 1) + backup_file;
 
-                    string before_data30 = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string sample = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    WPF_GENERIC.VOID.textTOfile(third_path, before_data30);
+                    WPF_GENERIC.VOID.textTOfile(third_path, sample);
 
                     //古い設定値をフォルダ内のキロカロリー基準クラスのストリングに移し、これに新しいのを足して合体させる。
 
                     SOLRIDOR_NETstandard.textbag bag = MASTER(central);
 
-                    string ppp = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string text = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    string good = bag.save(ppp, "");
+                    string text2 = bag.save(text, "");
 
 
-                    if (good == null || good.Equals(""))
+                    if (text2 == null || text2.Equals(""))
                     {
 
                         return false;
@@ -945,7 +945,7 @@ namespace IXRETRA
                     {
                         //あるいはセーブ
 
-                        WPF_GENERIC.VOID.textTOfile(second_path, good);
+                        WPF_GENERIC.VOID.textTOfile(second_path, text2);
 
                         return true;
                     }
@@ -1049,20 +1049,20 @@ namespace IXRETRA
                     string backup_file = @"KCAL_ZOKUSEI_TO_BMSdefault_From2020.csv";
                     string third_path = backup_path + @"\".Substring(0, 1) + backup_file;
 
-                    string before_data30 = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string sample = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    WPF_GENERIC.VOID.textTOfile(third_path, before_data30);
+                    WPF_GENERIC.VOID.textTOfile(third_path, sample);
 
                     //古い設定値をフォルダ内のキロカロリー基準クラスのストリングに移し、これに新しいのを足して合体させる。
 
                     SOLRIDOR_NETstandard.textbag bag = MASTER(central);
 
-                    string ppp = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string text = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    string good = bag.save(ppp, "");
+                    string text2 = bag.save(text, "");
 
 
-                    if (good == null || good.Equals(""))
+                    if (text2 == null || text2.Equals(""))
                     {
 
                         return false;
@@ -1072,7 +1072,7 @@ namespace IXRETRA
                     {
                         //あるいはセーブ
 
-                        WPF_GENERIC.VOID.textTOfile(second_path, good);
+                        WPF_GENERIC.VOID.textTOfile(second_path, text2);
 
                         return true;
                     }
@@ -1177,20 +1177,20 @@ namespace IXRETRA
                     string backup_file = @"KCAL_AccumulationLevel.csv";
                     string third_path = backup_path + @"\".Substring(0, 1) + backup_file;
 
-                    string before_data30 = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string sample = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    WPF_GENERIC.VOID.textTOfile(third_path, before_data30);
+                    WPF_GENERIC.VOID.textTOfile(third_path, sample);
 
                     //古い設定値をフォルダ内のキロカロリー基準クラスのストリングに移し、これに新しいのを足して合体させる。
 
                     SOLRIDOR_NETstandard.textbag bag = MASTER(central);
 
-                    string ppp = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string text = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    string good = bag.save(ppp, "");
+                    string text2 = bag.save(text, "");
 
 
-                    if (good == null || good.Equals(""))
+                    if (text2 == null || text2.Equals(""))
                     {
 
                         return false;
@@ -1200,7 +1200,7 @@ namespace IXRETRA
                     {
                         //あるいはセーブ
 
-                        WPF_GENERIC.VOID.textTOfile(second_path, good);
+                        WPF_GENERIC.VOID.textTOfile(second_path, text2);
 
                         return true;
                     }
@@ -1308,20 +1308,20 @@ namespace IXRETRA
                     string backup_file = @"KCAL_AccumulationEnergy_From2020.csv";
                     string third_path = backup_path + @"\".Substring(0, 1) + backup_file;
 
-                    string before_data30 = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string sample = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    WPF_GENERIC.VOID.textTOfile(third_path, before_data30);
+                    WPF_GENERIC.VOID.textTOfile(third_path, sample);
 
                     //古い設定値をフォルダ内のキロカロリー基準クラスのストリングに移し、これに新しいのを足して合体させる。
 
                     SOLRIDOR_NETstandard.textbag bag = MASTER(central);
 
-                    string ppp = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string text = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    string good = bag.save(ppp, "");
+                    string text2 = bag.save(text, "");
 
 
-                    if (good == null || good.Equals(""))
+                    if (text2 == null || text2.Equals(""))
                     {
 
                         return false;
@@ -1331,7 +1331,7 @@ namespace IXRETRA
                     {
                         //あるいはセーブ
 
-                        WPF_GENERIC.VOID.textTOfile(second_path, good);
+                        WPF_GENERIC.VOID.textTOfile(second_path, text2);
 
                         return true;
                     }
@@ -1441,20 +1441,20 @@ namespace IXRETRA
                     string backup_file = @"KCAL_AdditionEnergy.csv";
                     string third_path = backup_path + @"\".Substring(0, 1) + backup_file;
 
-                    string before_data30 = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string sample = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    WPF_GENERIC.VOID.textTOfile(third_path, before_data30);
+                    WPF_GENERIC.VOID.textTOfile(third_path, sample);
 
                     //古い設定値をフォルダ内のキロカロリー基準クラスのストリングに移し、これに新しいのを足して合体させる。
 
                     SOLRIDOR_NETstandard.textbag bag = MASTER(central);
 
-                    string ppp = WPF_GENERIC.STRING.fileTOtext(second_path, "");
+                    string text = WPF_GENERIC.STRING.fileTOtext(second_path, "");
 
-                    string good = bag.save(ppp, "");
+                    string text2 = bag.save(text, "");
 
 
-                    if (good == null || good.Equals(""))
+                    if (text2 == null || text2.Equals(""))
                     {
 
                         return false;
@@ -1464,7 +1464,7 @@ namespace IXRETRA
                     {
                         //あるいはセーブ
 
-                        WPF_GENERIC.VOID.textTOfile(second_path, good);
+                        WPF_GENERIC.VOID.textTOfile(second_path, text2);
 
                         return true;
                     }
