@@ -17,13 +17,12 @@ namespace IXRETRA
 						{
 							Directory.CreateDirectory(folder);
 						}
-						string dir = folder + @"\".Substring(0, 1) + "PROTEIN_KIDS.csv";
-						string text = "";
-						text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+						string file = folder + @"\".Substring(0, 1) + "PROTEIN_KIDS.csv";
+						string text = WPF_GENERIC.STRING.fileTOtext(file, "");
 						if (text == null || text.Length == 0)
 						{
-							WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.PROTEIN.DEFAULT());
-							text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+							WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.PROTEIN.DEFAULT());
+							text = WPF_GENERIC.STRING.fileTOtext(file, "");
 						}
 						クobj = new SOLRIDOR_NETstandard.textbag();
 						クobj.set(text, 0, 1, 0, "\r\n", ",", "α", "β");
@@ -48,13 +47,12 @@ namespace IXRETRA
 					{
 						Directory.CreateDirectory(folder);
 					}
-					string dir = folder + @"\".Substring(0, 1) + "FATandCARBOHYDRATES.csv";
-					string text = "";
-					text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+					string file = folder + @"\".Substring(0, 1) + "FATandCARBOHYDRATES.csv";
+					string text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					if (text == null || text.Length == 0)
 					{
-						WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.FATandCARBOHYDRATES.DEFAULT());
-						text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+						WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.FATandCARBOHYDRATES.DEFAULT());
+						text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					}
 					クobj = new SOLRIDOR_NETstandard.textbag();
 					クobj.set(text, 0, 1, 0, "\r\n", ",", "γ", "δ");
@@ -97,28 +95,27 @@ namespace IXRETRA
 					{
 						Directory.CreateDirectory(folder);
 					}
-					string dir;
+					string file;
 					if (isEnergyAddition == false)
 					{
-						dir = folder + @"\".Substring(0, 1) + "KCAL.csv";
+						file = folder + @"\".Substring(0, 1) + "KCAL.csv";
 					}
 					else
 					{
-						dir = folder + @"\".Substring(0, 1) + "KCAL_Energy addition.csv";
+						file = folder + @"\".Substring(0, 1) + "KCAL_Energy addition.csv";
 					}
-					string text = "";
-					text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+					string text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					if (text == null || text.Length == 0)
 					{
 						if (isEnergyAddition == false)
 						{
-							WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.KCAL.DEFAULT());
+							WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.KCAL.DEFAULT());
 						}
 						else
 						{
-							WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.KCAL.DEFAULT_ENERGYADDITION());
+							WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.KCAL.DEFAULT_ENERGYADDITION());
 						}
-						text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+						text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					}
 					if (isEnergyAddition == false)
 					{
@@ -171,13 +168,12 @@ namespace IXRETRA
 					{
 						Directory.CreateDirectory(folder);
 					}
-					string dir = folder + @"\".Substring(0, 1) + "VITAMIN.csv";
-					string text = "";
-					text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+					string file = folder + @"\".Substring(0, 1) + "VITAMIN.csv";
+					string text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					if (text == null || text.Length == 0)
 					{
-						WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.VITAMIN.DEFAULT());
-						text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+						WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.VITAMIN.DEFAULT());
+						text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					}
 					クobj = new SOLRIDOR_NETstandard.textbag();
 					クobj.set(text, 0, 1, 0, "\r\n", ",", "ω", "Ψ");
@@ -216,13 +212,12 @@ namespace IXRETRA
 					{
 						Directory.CreateDirectory(folder);
 					}
-					string dir = folder + @"\".Substring(0, 1) + "MINERAKLS_SMALL.csv";
-					string text = "";
-					text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+					string file = folder + @"\".Substring(0, 1) + "MINERAKLS_SMALL.csv";
+					string text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					if (text == null || text.Length == 0)
 					{
-						WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.MINERALS_SMALL.DEFAULT());
-						text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+						WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.MINERALS_SMALL.DEFAULT());
+						text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					}
 					クobj = new SOLRIDOR_NETstandard.textbag();
 					クobj.set(text, 0, 1, 0, "\r\n", ",", "α", "β");
@@ -255,13 +250,12 @@ namespace IXRETRA
 					{
 						Directory.CreateDirectory(folder);
 					}
-					string dir = folder + @"\".Substring(0, 1) + "MINERALS_LARGE.csv";
-					string text = "";
-					text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+					string file = folder + @"\".Substring(0, 1) + "MINERALS_LARGE.csv";
+					string text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					if (text == null || text.Length == 0)
 					{
-						WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.MINERALS_LARGE.DEFAULT());
-						text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+						WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.MINERALS_LARGE.DEFAULT());
+						text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					}
 					クobj = new SOLRIDOR_NETstandard.textbag();
 					クobj.set(text, 0, 1, 0, "\r\n", ",", "α", "β");
@@ -295,13 +289,12 @@ namespace IXRETRA
 					{
 						Directory.CreateDirectory(folder);
 					}
-					string dir = folder + @"\".Substring(0, 1) + "PERCENTENERGY.csv";
-					string text = "";
-					text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+					string file = folder + @"\".Substring(0, 1) + "PERCENTENERGY.csv";
+					string text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					if (text == null || text.Length == 0)
 					{
-						WPF_GENERIC.VOID.textTOfile(dir, SOLRIDOR_NETstandard.KIJUN2020.PERCENTENERGY.DEFAULT());
-						text = WPF_GENERIC.STRING.fileTOtext(dir, "");
+						WPF_GENERIC.VOID.textTOfile(file, SOLRIDOR_NETstandard.KIJUN2020.PERCENTENERGY.DEFAULT());
+						text = WPF_GENERIC.STRING.fileTOtext(file, "");
 					}
 					クobj = new SOLRIDOR_NETstandard.textbag();
 					クobj.set(text, 0, 1, 0, "\r\n", ",", "γ", "δ");
