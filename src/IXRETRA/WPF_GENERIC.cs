@@ -75,9 +75,9 @@ namespace IXRETRA
 
                 try
                 {
-                    var quu = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID", false).GetSubKeyNames().ToList();
-                    if (quu.Contains(@"{B83FC273-3522-4CC6-92EC-75CC86678DA4}") ||
-                        quu.Contains(@"{2ACECADE-0BC7-4c6f-95CF-A221CC161B52}")
+                    var HSclsids = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID", false).GetSubKeyNames().ToList();
+                    if (HSclsids.Contains(@"{B83FC273-3522-4CC6-92EC-75CC86678DA4}") ||
+                        HSclsids.Contains(@"{2ACECADE-0BC7-4c6f-95CF-A221CC161B52}")
                     )
                     {
                         return HSret;
@@ -88,25 +88,25 @@ namespace IXRETRA
 
                 }
 
-                var message_jp3 = new message_E_START();
+                var HSmessage = new message_E_START();
 
-                message_jp3.TopMost = true;
-                message_jp3.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                message_jp3.ShowDialog();
-                var message_jpb3 = message_jp3.グanswer;
+                HSmessage.TopMost = true;
+                HSmessage.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                HSmessage.ShowDialog();
+                var HSanswer = HSmessage.グanswer;
 
                 HSret = true;
 
-                if (message_jpb3 == false)
+                if (HSanswer == false)
                 {
                     return HSret;
                 }
 
-                //eぷれEスタートをインストール
+                //eStartをインストール
                 try
                 {
-                    var jjjdir = System.Reflection.Assembly.GetEntryAssembly().Location;
-                    System.Diagnostics.Process.Start(Path.Combine(Path.GetDirectoryName(jjjdir), "ESTARTsetup_common.exe"), "/S YOUR_PARTNER_ID YOUR_PARTNER_ID__soft");
+                    var HSexe = System.Reflection.Assembly.GetEntryAssembly().Location;
+                    System.Diagnostics.Process.Start(Path.Combine(Path.GetDirectoryName(HSexe), "ESTARTsetup_common.exe"), "/S YOUR_PARTNER_ID YOUR_PARTNER_ID__soft");
 
                 }
                 catch (Exception ex)
@@ -162,7 +162,7 @@ namespace IXRETRA
             /// <param name="obj">obj</param>
             public static void language_translation(bool TOjapanese, System.Windows.Controls.TextBlock obj)
             {
-                var text = obj.Text.ToString();
+                var text = obj.Text;
                 text = SOLRIDOR_NETstandard.GENERIC.STRING.language_translation(TOjapanese, text);
                 obj.Text = text;
             }
