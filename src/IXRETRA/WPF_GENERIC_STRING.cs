@@ -38,7 +38,7 @@ namespace IXRETRA
                     {
                         HS1 = SOLRIDOR_NETstandard.GENERIC.STRING.クlanguage_translation_CouldNotTranslate.ToList();
 
-                        HS1 = HS1.ToList().Distinct().ToList();
+                        HS1 = HS1.Distinct().ToList();
                     }
                     catch
                     {
@@ -65,14 +65,14 @@ namespace IXRETRA
                                 var aa1 = fileTOtext(aaa[i], "");
 
                                 //改行コードを揃えて加算
-                                var tuh = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(aa1);
+                                var HSkugiri = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(aa1);
 
-                                aa1 = aa1.Replace("\r\n", tuh.ToString());
-                                aa1 = aa1.Replace("\r", tuh.ToString());
-                                aa1 = aa1.Replace("\n", tuh.ToString());
+                                aa1 = aa1.Replace("\r\n", HSkugiri.ToString());
+                                aa1 = aa1.Replace("\r", HSkugiri.ToString());
+                                aa1 = aa1.Replace("\n", HSkugiri.ToString());
 
                                 //改行で配置する
-                                var aaa1 = aa1.Split(tuh);
+                                var aaa1 = aa1.Split(HSkugiri);
 
                                 for (var ii = 0; ii <= aaa1.Length - 1; ii++)
                                 {
@@ -451,11 +451,11 @@ namespace IXRETRA
 
 
                             //どの暗号化かを無字に挿し込み改行にして
-                            var bbt = type1.ToString();
-                            var tuh = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(type1.ToString() + HS3);
+                            var HStype = type1.ToString();
+                            var HSkugiri = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(type1.ToString() + HS3);
 
 
-                            var HS1 = HS3 + tuh + (bbt) + tuh;
+                            var HS1 = HS3 + HSkugiri + HStype + HSkugiri;
 
                             //UTF-8でバイト防衛
                             var HS2 = System.Text.Encoding.UTF8.GetBytes(HS1);
@@ -480,7 +480,7 @@ namespace IXRETRA
                             {
                                 var HS2_1 = HStext.Substring(i * 3, 3);
                                 var HS2_2 = SOLRIDOR_NETstandard.GENERIC.INTEGER.strTOint(HS2_1, Int32.MinValue);
-                                HS2[i] = (byte)(HS2_2);
+                                HS2[i] = (byte)HS2_2;
                             }
 
                             //分離する
@@ -565,10 +565,10 @@ namespace IXRETRA
 
                             }
 
-                            var bbt = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(HS3 + aa3);
+                            var HSkugiri = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(HS3 + aa3);
 
 
-                            var HS1 = HS3 + bbt + aa3 + bbt;
+                            var HS1 = HS3 + HSkugiri + aa3 + HSkugiri;
 
                             var HS4 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(HS1));
 
@@ -615,31 +615,31 @@ namespace IXRETRA
 
                         if (ToCipher == true)
                         {
-                            var esite = Guid.NewGuid().ToString() + Guid.NewGuid().ToString();
+                            var HScommonkey = Guid.NewGuid().ToString() + Guid.NewGuid().ToString();
 
                             while (true)
                             {
-                                var iii = System.Text.Encoding.UTF8.GetByteCount(esite);
+                                var HSbytecount = System.Text.Encoding.UTF8.GetByteCount(HScommonkey);
 
-                                if (iii == 117)
+                                if (HSbytecount == 117)
                                 {
                                     break;
                                 }
-                                else if (iii != 117 && iii < 117)
+                                else if (HSbytecount != 117 && HSbytecount < 117)
                                 {
-                                    esite = esite + Guid.NewGuid().ToString().Substring(0, 1);
+                                    HScommonkey = HScommonkey + Guid.NewGuid().ToString().Substring(0, 1);
                                 }
-                                else if (iii != 117)
+                                else if (HSbytecount != 117)
                                 {
-                                    if (117 < iii)
+                                    if (117 < HSbytecount)
                                     {
-                                        esite = esite.Substring(0, esite.Length - 1);
+                                        HScommonkey = HScommonkey.Substring(0, HScommonkey.Length - 1);
                                     }
                                 }
                             }
 
                             //鍵で暗号化
-                            var HS1 = SOLRIDOR_NETstandard.GENERIC.STRING.CommonKeyCryptography2.Encryption2(true, HStext, esite, "");
+                            var HS1 = SOLRIDOR_NETstandard.GENERIC.STRING.CommonKeyCryptography2.Encryption2(true, HStext, HScommonkey, "");
                             if (HS1 == null || HS1.Length == 0)
                                 return err;
 
@@ -648,14 +648,14 @@ namespace IXRETRA
 
                             var MyRSA = new System.Security.Cryptography.RSACryptoServiceProvider();
                             MyRSA.FromXmlString(HSkey);
-                            var myData1 = System.Text.Encoding.UTF8.GetBytes(esite);
+                            var myData1 = System.Text.Encoding.UTF8.GetBytes(HScommonkey);
                             var myResult = MyRSA.Encrypt(myData1, false);
                             var text1 = System.Convert.ToBase64String(myResult);
 
 
-                            var bte = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(text1 + HS1);
+                            var HSkugiri = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(text1 + HS1);
 
-                            var HS2 = HS1 + bte + text1 + bte;
+                            var HS2 = HS1 + HSkugiri + text1 + HSkugiri;
 
 
 
@@ -718,7 +718,7 @@ namespace IXRETRA
             }
 
             /// <summary>
-            /// リソックスの非対象暗号関係
+            /// RSAの非対称暗号関係
             /// </summary>
             public static class RSA
             {
@@ -740,16 +740,16 @@ namespace IXRETRA
 
                 public static string CreateKey(string ContainerName, bool ispublic)
                 {
-                    var fsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048, new System.Security.Cryptography.CspParameters() { KeyContainerName = ContainerName });
+                    var rsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048, new System.Security.Cryptography.CspParameters() { KeyContainerName = ContainerName });
 
                     if (ispublic == true)
                     {
-                        return fsa.ToXmlString(false);
+                        return rsa.ToXmlString(false);
 
                     }
                     else
                     {
-                        return fsa.ToXmlString(true);
+                        return rsa.ToXmlString(true);
                     }
 
 
@@ -804,8 +804,8 @@ namespace IXRETRA
                         HS1[KEY] = encripted1;
                         HS1[TEXT] = text1;
 
-                        var bbt = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(String.Join("", HS1));
-                        return String.Join(bbt.ToString(), HS1) + bbt.ToString();
+                        var HSkugiri = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(String.Join("", HS1));
+                        return String.Join(HSkugiri.ToString(), HS1) + HSkugiri.ToString();
 
                     }
                     catch
@@ -1007,9 +1007,9 @@ namespace IXRETRA
                                 return err;
                             }
 
-                            var bbt = type1.ToString();
-                            var tuh = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(HS1 + bbt);
-                            HS2 = HS1 + tuh + bbt + tuh;
+                            var HStype = type1.ToString();
+                            var HSkugiri = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(HS1 + HStype);
+                            HS2 = HS1 + HSkugiri + HStype + HSkugiri;
                             return HS2;
 
                         }
@@ -1064,14 +1064,10 @@ namespace IXRETRA
                         if (TOsignature == true)
                         {
                             var text1 = STRING.SIGNATURE.CreateSignature(HStext, HSkey);
-                            var err1 = err;
 
                             //電子署名
-                            var bbt = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(text1 + HStext);
-                            err1 = HStext + bbt + text1 + bbt;
-
-
-                            return err1;
+                            var HSkugiri = SOLRIDOR_NETstandard.GENERIC.STRING.notHASstring(text1 + HStext);
+                            return HStext + HSkugiri + text1 + HSkugiri;
 
                         }
                         else
